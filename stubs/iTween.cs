@@ -1,0 +1,54 @@
+// Stand-in for iTween, outside tweening code that no registry serves: only ScaleTo, MoveTo and
+// Stop. Each tween is a component on its target that moves the scale or position linearly.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class iTween : MonoBehaviour {
+	static HashSet<iTween> running = new HashSet<iTween>();
+	bool scale, begun;
+	Vector3 from, to;
+	float time, delay, elapsed;
+
+	// Keys x, y, time and an optional delay.
+	public static void ScaleTo(GameObject target, Hashtable args) {
+		Begin(target, true, new Vector3(Convert.ToSingle(args["x"]), Convert.ToSingle(args["y"]), 0), Convert.ToSingle(args["time"]), Convert.ToSingle(args["delay"] ?? 0f));
+	}
+
+	public static void MoveTo(GameObject target, Vector3 position, float time) {
+		Begin(target, false, position, time, 0);
+	}
+
+	// Ends every running tween.
+	public static void Stop() {
+		foreach (iTween t in running) Destroy(t);
+		running.Clear();
+	}
+
+	static void Begin(GameObject target, bool scale, Vector3 to, float time, float delay) {
+		iTween t = target.AddComponent<iTween>();
+		t.scale = scale;
+		t.to = to;
+		t.time = time;
+		t.delay = delay;
+		running.Add(t);
+	}
+
+	void Update() {
+		if (!running.Contains(this) || (delay -= Time.deltaTime) > 0) return;
+		if (!begun) {
+			begun = true;
+			from = scale ? transform.localScale : transform.position;
+			if (scale) to.z = from.z;
+		}
+		elapsed += Time.deltaTime;
+		float k = Math.Min(1, elapsed / time);
+		Vector3 v = new Vector3(from.x + (to.x - from.x) * k, from.y + (to.y - from.y) * k, from.z + (to.z - from.z) * k);
+		if (scale) transform.localScale = v; else transform.position = v;
+		if (k >= 1) {
+			running.Remove(this);
+			Destroy(this);
+		}
+	}
+}
