@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -11,7 +12,8 @@ while (!Engine.quit && (line = Console.ReadLine()) != null) {
 	string[] word = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 	switch (word.Length == 0 ? "" : word[0]) {
 	case "send" when word.Length > 2:
-		GameObject target = GameObject.Find(word[1]);
+		// The newest of that name, as a button of the scene now loaded is tied to its own objects.
+		GameObject target = Engine.Objects.LastOrDefault(g => g.name == word[1]);
 		if (target == null) {
 			Console.WriteLine("no active object " + word[1]);
 			break;
