@@ -197,7 +197,7 @@ namespace UnityEngine {
 			Run(0);
 		}
 
-		public static void Load(string name) {
+		static void Load(string name) {
 			foreach (GameObject g in scene.ToArray()) {
 				if (!g.kept) Remove(g);
 			}
