@@ -39,9 +39,10 @@ public class Music : MonoBehaviour {
 		beatChanged = barChanged = false;
 		if (source == null || !source.isPlaying) return;
 		int units = (int)Math.Floor(source.time * section.Tempo_ / 60 * section.UnitsPerBeat);
-		beatChanged = units / section.UnitsPerBeat != beat;
-		barChanged = units / section.UnitsPerBar != bar;
-		beat = units / section.UnitsPerBeat;
-		bar = units / section.UnitsPerBar;
+		int newBeat = units / section.UnitsPerBeat, newBar = units / section.UnitsPerBar;
+		beatChanged = newBeat != beat;
+		barChanged = newBar != bar;
+		beat = newBeat;
+		bar = newBar;
 	}
 }
