@@ -59,7 +59,7 @@ public class BoxMovement : MonoBehaviour {
 		else if((other.gameObject.tag == "WhiteArea") || (other.gameObject.tag == "BlackArea")){
 			return;
 		}
-		iTween.Stop ();
+		iTween.Stop (gameObject);
 		Destroy (this.gameObject);
 	}
 	
@@ -72,7 +72,7 @@ public class BoxMovement : MonoBehaviour {
 	}
 
 	void OnDestroy(){
-		iTween.Stop ();
+		iTween.Stop (gameObject);
 	}
 	
 

@@ -3,6 +3,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 public class iTween : MonoBehaviour {
@@ -20,10 +21,12 @@ public class iTween : MonoBehaviour {
 		Begin(target, false, position, time, 0);
 	}
 
-	// Ends every running tween.
-	public static void Stop() {
-		foreach (iTween t in running) Destroy(t);
-		running.Clear();
+	// Ends the running tweens of that object alone.
+	public static void Stop(GameObject target) {
+		foreach (iTween t in running.Where(t => t.gameObject == target).ToArray()) {
+			running.Remove(t);
+			Destroy(t);
+		}
 	}
 
 	static void Begin(GameObject target, bool scale, Vector3 to, float time, float delay) {

@@ -109,6 +109,9 @@ public class GameTests {
 		black.transform.position = new Vector3(-2.25f, -5.8f, 0);
 		Engine.Run(0.1f);
 		Assert.DoesNotContain(black, Blocks());
+		// The bar's metronome pulse, under way as the block went, still ends at its scale.
+		Engine.Run(0.1f);
+		Assert.Equal(0.2340651f, GameObject.Find("Metronome").transform.localScale.x, 4);
 	}
 
 	[Fact]
