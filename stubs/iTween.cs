@@ -2,13 +2,11 @@
 // Stop. Each tween is a component on its target that moves the scale or position linearly.
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
 public class iTween : MonoBehaviour {
-	static HashSet<iTween> running = new HashSet<iTween>();
-	bool scale, begun;
+	bool scale, begun, stopped;
 	Vector3 from, to;
 	float time, delay, elapsed;
 
@@ -23,8 +21,8 @@ public class iTween : MonoBehaviour {
 
 	// Ends the running tweens of that object alone.
 	public static void Stop(GameObject target) {
-		foreach (iTween t in running.Where(t => t.gameObject == target).ToArray()) {
-			running.Remove(t);
+		foreach (iTween t in target.components.OfType<iTween>()) {
+			t.stopped = true;
 			Destroy(t);
 		}
 	}
@@ -35,11 +33,10 @@ public class iTween : MonoBehaviour {
 		t.to = to;
 		t.time = time;
 		t.delay = delay;
-		running.Add(t);
 	}
 
 	void Update() {
-		if (!running.Contains(this) || (delay -= Time.deltaTime) > 0) return;
+		if (stopped || (delay -= Time.deltaTime) > 0) return;
 		if (!begun) {
 			begun = true;
 			from = scale ? transform.localScale : transform.position;
@@ -49,9 +46,6 @@ public class iTween : MonoBehaviour {
 		float k = Math.Min(1, elapsed / time);
 		Vector3 v = new Vector3(from.x + (to.x - from.x) * k, from.y + (to.y - from.y) * k, from.z + (to.z - from.z) * k);
 		if (scale) transform.localScale = v; else transform.position = v;
-		if (k >= 1) {
-			running.Remove(this);
-			Destroy(this);
-		}
+		if (k >= 1) Destroy(this);
 	}
 }
