@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System; 
-using System.Xml.XPath;
 using UnityEngine.UI;
 
 public class GameManager : MonoBehaviour {
