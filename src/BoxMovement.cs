@@ -3,7 +3,6 @@ using System.Collections;
 
 public class BoxMovement : MonoBehaviour {
 	
-	GameObject thisone;
 	GameManager gamemgr;
 
 	float speed;
@@ -15,8 +14,7 @@ public class BoxMovement : MonoBehaviour {
 	/// </summary>
 	void Start () {
 		speed = UnitySystem.musicdata.speed;
-		thisone = GameObject.Find ("GameManager");
-		gamemgr = thisone.GetComponent<GameManager> ();
+		gamemgr = GameObject.Find ("GameManager").GetComponent<GameManager> ();
 		gameObject.GetComponent<Rigidbody2D> ().velocity = new Vector2 (0f, speed);
 		table.Add ("x", 2.169374);
 		table.Add ("y", 0.15d);
