@@ -9,7 +9,6 @@ public class SpeedMusic : MonoBehaviour {
 	private GameObject ThisText, ThisText2;
 
 	private bool goes;
-	private float  time;
 
 	/// <summary>
 	/// The same table drives both scale tweens, so AreYouReady must run only once; a second Add of
@@ -52,8 +51,7 @@ public class SpeedMusic : MonoBehaviour {
 	void Update () {
 		if (goes) {
 			 // Flooring shows whole seconds, e.g. 12.8 becomes "12/226" for the first song.
-			 time = Mathf.Floor (GameManager.GetComponent<AudioSource>().time);
-			MusicSpeedText.text = time.ToString()+"/"+UnitySystem.musicdata.Seconds;
+			MusicSpeedText.text = Mathf.Floor (GameManager.GetComponent<AudioSource>().time).ToString()+"/"+UnitySystem.musicdata.Seconds;
 		}
 		
 	
