@@ -43,7 +43,7 @@ public class GameManager : MonoBehaviour {
 	private AudioSource Manager;
 	private bool check;
 	private string times;
-	private float antifour;
+	private float metronomeFill;
 	private float overtime;
 
 	/// <summary>
@@ -76,7 +76,7 @@ public class GameManager : MonoBehaviour {
 	void StartMusic(){
 
 		// The metronome fill starts empty each time the music starts.
-		antifour = 0.0f;
+		metronomeFill = 0.0f;
 
 		Manager = gameObject.GetComponent<AudioSource> ();
 		Manager.clip = UnitySystem.musicdata.Name;
@@ -91,8 +91,8 @@ public class GameManager : MonoBehaviour {
 		
 		death = false;
 		
-		Metronomes [0].GetComponent<Image> ().fillAmount = antifour;
-		Metronomes [1].GetComponent<Image> ().fillAmount = antifour;
+		Metronomes [0].GetComponent<Image> ().fillAmount = metronomeFill;
+		Metronomes [1].GetComponent<Image> ().fillAmount = metronomeFill;
 	
 	}
 
@@ -120,7 +120,7 @@ public class GameManager : MonoBehaviour {
 					Spawn[0] = UnityEngine.Random.Range (1, 4);
 					Spawn[1] = UnityEngine.Random.Range (1, 4);
 					SpawnerGo(Spawn[0], Spawn[1]);
-					antifour += 0.25f;
+					metronomeFill += 0.25f;
 					
 					Boop();
 					
@@ -137,15 +137,15 @@ public class GameManager : MonoBehaviour {
 				Spawn[0] = UnityEngine.Random.Range (1, 4);
 				Spawn[1] = UnityEngine.Random.Range (1, 4);
 				SpawnerGo(Spawn[0], Spawn[1]);
-				antifour += 0.25f;
+				metronomeFill += 0.25f;
 				UnityEngine.Debug.Log("antifouradd25 changedbeat");
 
 				
 			}
 			// Fill steps 0.25 per beat: 0.25, 0.5, 0.75, 1.0, then 1.25 wraps to 0.25.
-			if(antifour > 1.0f){
+			if(metronomeFill > 1.0f){
 				UnityEngine.Debug.Log("antifourover");
-				antifour = 0.25f;
+				metronomeFill = 0.25f;
 			}
 			
 			
@@ -156,8 +156,8 @@ public class GameManager : MonoBehaviour {
 			Music.Stop();
 		}
 		
-		Metronomes [0].GetComponent<Image> ().fillAmount = antifour;
-		Metronomes [1].GetComponent<Image> ().fillAmount = antifour;
+		Metronomes [0].GetComponent<Image> ().fillAmount = metronomeFill;
+		Metronomes [1].GetComponent<Image> ().fillAmount = metronomeFill;
 
 		
 	}
