@@ -39,7 +39,7 @@ public class GameManager : MonoBehaviour {
 	
 	[SerializeField]
 	private GameObject CongratsPanel;
-	private Hashtable table2 = new Hashtable();
+	private Hashtable metronomeTable = new Hashtable();
 	private AudioSource Manager;
 	private bool check;
 	private string times;
@@ -66,9 +66,9 @@ public class GameManager : MonoBehaviour {
 		
 		
 		// Metronome pulse target, reached over 0.6 s after Boop sets a larger scale.
-		table2.Add ("x", 0.2340651f);
-		table2.Add ("y", 0.9479005f);
-		table2.Add ("time", 0.6f);
+		metronomeTable.Add ("x", 0.2340651f);
+		metronomeTable.Add ("y", 0.9479005f);
+		metronomeTable.Add ("time", 0.6f);
 		// Playback time beyond this counts as the song's end.
 		overtime = UnitySystem.musicdata.Seconds;
 	}
@@ -165,8 +165,8 @@ public class GameManager : MonoBehaviour {
 	void Boop(){
 		Metronomes [1].transform.localScale = new Vector3 (0.2808782f, 1.137481f, 1.370205f);
 		Metronomes [0].transform.localScale = new Vector3 (0.2808782f, 1.137481f, 1.370205f);
-		iTween.ScaleTo (Metronomes [1], table2);
-		iTween.ScaleTo (Metronomes [0], table2);
+		iTween.ScaleTo (Metronomes [1], metronomeTable);
+		iTween.ScaleTo (Metronomes [0], metronomeTable);
 	}
 	
 	void SpawnerGo(int bs, int ws){
