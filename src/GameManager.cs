@@ -40,7 +40,7 @@ public class GameManager : MonoBehaviour {
 	[SerializeField]
 	private GameObject CongratsPanel;
 	private Hashtable metronomeTable = new Hashtable();
-	private AudioSource Manager;
+	private AudioSource MusicSource;
 	private bool check;
 	private string times;
 	private float metronomeFill;
@@ -78,15 +78,15 @@ public class GameManager : MonoBehaviour {
 		// The metronome fill starts empty each time the music starts.
 		metronomeFill = 0.0f;
 
-		Manager = gameObject.GetComponent<AudioSource> ();
-		Manager.clip = UnitySystem.musicdata.Name;
+		MusicSource = gameObject.GetComponent<AudioSource> ();
+		MusicSource.clip = UnitySystem.musicdata.Name;
 		
 		Debug.Log (Music.CurrentSection.Tempo_);
 		
 		DeadlyPanel.SetActive (false);
 		CongratsPanel.SetActive (false);
 		
-		Music.QuantizePlay (Manager, 0);
+		Music.QuantizePlay (MusicSource, 0);
 		UpperText.SendMessage ("Letsgo");
 		
 		death = false;
