@@ -5,17 +5,17 @@ public class PlayerMovement : MonoBehaviour {
 
 	private float h;
 	private float vx;
-	private float px;
+	private float whiteX;
 	private float vy;
-	private float py;
+	private float blackX;
 
 	[SerializeField] private float coolDown;
 	void Start(){
 		gamemgr = GameObject.Find ("GameManager").GetComponent<GameManager> (); 
-		// px tracks the white player's lane and py the black one's; both start in the middle of
+		// whiteX tracks the white player's lane and blackX the black one's; both start in the middle of
 		// their three lanes (2.25 apart) and move together.
-		px =  4.5f;
-		py = -4.5f;
+		whiteX =  4.5f;
+		blackX = -4.5f;
 
 	}
 	void Update(){
@@ -46,9 +46,9 @@ public class PlayerMovement : MonoBehaviour {
 					}
 				}
 				if (vx != 0) {
-					Debug.Log(px);
-					px = px - vx ;
-					py = py - vx;
+					Debug.Log(whiteX);
+					whiteX = whiteX - vx ;
+					blackX = blackX - vx;
 					Movement ();
 				}
 
@@ -62,27 +62,27 @@ public class PlayerMovement : MonoBehaviour {
 		// Each step starts an 0.085 s cooldown, so holding a button moves one lane per cooldown
 		// rather than every frame.
 		coolDown = 0.085f;
-		// Clamping keeps px in 2.25..6.75 and py in -6.75..-2.25, e.g. px 6.75 minus -2.25 would
+		// Clamping keeps whiteX in 2.25..6.75 and blackX in -6.75..-2.25, e.g. whiteX 6.75 minus -2.25 would
 		// reach 9 and is pulled back.
-		if (px > 6.75) {
-			px = 6.75f;
+		if (whiteX > 6.75) {
+			whiteX = 6.75f;
 		}
-		if(px < 2.25){
-			px = 2.25f;
+		if(whiteX < 2.25){
+			whiteX = 2.25f;
 		}
-		if (py < -6.75) {
-			py = -6.75f;
+		if (blackX < -6.75) {
+			blackX = -6.75f;
 		}
-		if(py > -2.25){
-			py = -2.25f;
+		if(blackX > -2.25){
+			blackX = -2.25f;
 		}
 		if (gameObject.tag == "BlackPlayer") {
-			iTween.MoveTo (gameObject, new Vector3 (py, -4.38f, 0), 0.05f);
-			Debug.Log(-1 * px);
+			iTween.MoveTo (gameObject, new Vector3 (blackX, -4.38f, 0), 0.05f);
+			Debug.Log(-1 * whiteX);
 		}
 		else if (gameObject.tag == "WhitePlayer") {
-			iTween.MoveTo (gameObject, new Vector3 (px, -4.38f, 0), 0.05f);
-			Debug.Log(px);
+			iTween.MoveTo (gameObject, new Vector3 (whiteX, -4.38f, 0), 0.05f);
+			Debug.Log(whiteX);
 		}
 
 	}
