@@ -79,7 +79,7 @@ public class GameManager : MonoBehaviour {
 		metronomeFill = 0.0f;
 
 		MusicSource = gameObject.GetComponent<AudioSource> ();
-		MusicSource.clip = UnitySystem.musicdata.Name;
+		MusicSource.clip = UnitySystem.musicdata.Clip;
 		
 		Debug.Log (Music.CurrentSection.Tempo_);
 		

@@ -47,7 +47,7 @@ public class UnitySystem : MonoBehaviour {
 		
 	}
 	public class MusicData{
-		public AudioClip Name{get ;set;}
+		public AudioClip Clip{get ;set;}
 		public float Seconds{get; set;}
 		public double BPM{get; set;}
 		public float speed{get; set;}
@@ -58,20 +58,20 @@ public class UnitySystem : MonoBehaviour {
 		// An unrecognised name leaves musicdata with default values (null clip, zero seconds)
 		// before the scene loads.
 		if(str == "Hello"){
-			musicdata.Name = clips [0];
+			musicdata.Clip = clips [0];
 			musicdata.Seconds = 226;
 			musicdata.BPM = 105.0;
 			// Faster songs get a more negative speed.
 			musicdata.speed = -4.75f;
 		}
 		if (str == "Surge") {
-			musicdata.Name = clips[1];
+			musicdata.Clip = clips[1];
 			musicdata.Seconds = 262;
 			musicdata.BPM = 128.0;
 			musicdata.speed =  -6.0f;
 		}
 		if (str == "Dopefish") {
-			musicdata.Name = clips[2];
+			musicdata.Clip = clips[2];
 			musicdata.Seconds = 223;
 			musicdata.BPM = 191.0;
 			musicdata.speed = -8.5f;

@@ -31,12 +31,12 @@ public class MenuTests {
 		system.SendMessage("StartMusic", "Surge");
 		Engine.Run(0);
 		UnitySystem.MusicData data = UnitySystem.musicdata;
-		Assert.Equal((262f, 128.0, -6f, "Surge"), (data.Seconds, data.BPM, data.speed, data.Name.name));
+		Assert.Equal((262f, 128.0, -6f, "Surge"), (data.Seconds, data.BPM, data.speed, data.Clip.name));
 		Assert.Same(system, GameObject.Find("UnitySystem"));
 		Assert.Null(GameObject.Find("Mainmenu"));
 
 		system.SendMessage("StartMusic", "Unknown");
 		data = UnitySystem.musicdata;
-		Assert.Equal((0f, 0.0, 0f, null), (data.Seconds, data.BPM, data.speed, data.Name));
+		Assert.Equal((0f, 0.0, 0f, null), (data.Seconds, data.BPM, data.speed, data.Clip));
 	}
 }
